@@ -23,7 +23,6 @@ namespace GARTADOR
         {
             base.Update();
 
-            KeyboardState prevKBState = Keyboard.GetState();
             KeyboardState KBState = Keyboard.GetState();
             Vector2 prev = new Vector2(myRectangle.X, myRectangle.Y);
 
